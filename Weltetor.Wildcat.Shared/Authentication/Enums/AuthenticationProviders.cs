@@ -1,0 +1,9 @@
+namespace Weltetor.Wildcat.Shared.Authentication.Enums;
+
+public enum AuthenticationProviders
+{
+    None,
+    Local,
+    Google,
+    Microsoft
+}

@@ -1,0 +1,9 @@
+namespace Weltetor.Wildcat.Shared.Enums;
+
+public enum GenderTypes
+{
+    Unknown,
+    Female,
+    Male,
+    Other
+}

@@ -7,7 +7,7 @@ namespace Weltetor.Wildcat.Shared.Exceptions;
 /// </summary>
 public class LockedException : RequestException
 {
-    public LockedException(Guid objectId, Type objectType, TimeSpan timeout)
+    public LockedException(Guid objectId, Type? objectType, TimeSpan timeout)
         : base(HttpStatusCode.Locked, $"{objectType?.Name} {objectId} is locked for {timeout}")
     {
         ObjectId = objectId;
@@ -16,6 +16,6 @@ public class LockedException : RequestException
     }
 
     public Guid ObjectId { get; }
-    public Type ObjectType { get; }
+    public Type? ObjectType { get; }
     public TimeSpan Timeout { get; }
 }

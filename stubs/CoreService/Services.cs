@@ -25,6 +25,7 @@ using Weltetor.Wildcat.Core.Communication.Common.V1.Users.Customers.V0.Commands.
 using Weltetor.Wildcat.Core.Communication.Common.V1.Users.IdentityUsers;
 using Weltetor.Wildcat.Core.Communication.Common.V1.Users.IdentityUsers.V0.Commands.Anonymize;
 using Weltetor.Wildcat.Core.Communication.Common.V1.Users.IdentityUsers.V0.Commands.Create;
+using Weltetor.Wildcat.Shared.Enums;
 using NoRounding = Weltetor.Wildcat.Core.Communication.Common.V1.Sales.Orders.V5.Queries.DetailNoRounding;
 
 namespace CoreService;
@@ -86,11 +87,11 @@ public class ImageService(Seed seed) : IImageService
 
 public class IntegrationService(ILogger<IntegrationService> logger) : IIntegrationService
 {
-    private readonly ConcurrentDictionary<(Guid OutletId, int Type), UpdateAccountingDetailsCommand> _details = new();
+    private readonly ConcurrentDictionary<(Guid OutletId, IntegrationTypes Type), UpdateAccountingDetailsCommand> _details = new();
 
     public Task UpdateAccountingDetailsAsync(UpdateAccountingDetailsCommand command, CallContext context = default)
     {
-        _details[(command.OutletId, (int)command.Type)] = command;
+        _details[(command.OutletId, command.Type)] = command;
         logger.LogInformation("Accounting details of outlet {OutletId} ({Type}) replaced: {WayOfPayments} ways of payment, {ProductGroups} product groups, {Taxes} taxes, {Fees} fees",
             command.OutletId, command.Type, command.WayOfPayments?.Count ?? 0, command.ProductGroups?.Count ?? 0,
             command.Taxes?.Count ?? 0, command.Fees?.Count ?? 0);

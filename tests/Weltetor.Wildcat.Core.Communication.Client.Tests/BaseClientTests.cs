@@ -88,7 +88,7 @@ public class BaseClientTests(FaultingHost host) : IClassFixture<FaultingHost>
         {
             BadRequestException badRequest => badRequest.ErrorCode.ToString(),
             NotFoundException notFound => notFound.ErrorCode.ToString(),
-            LockedException locked => $"{locked.Timeout} {locked.ObjectType.Name}",
+            LockedException locked => $"{locked.Timeout} {locked.ObjectType?.Name}",
             { Details: ExceptionModel model } => $"model: {model.Message}",
             _ => exception.Message
         });

@@ -22,6 +22,9 @@ public abstract class BaseClient:IDisposable
     protected GrpcChannel _grpcChannel;
     private readonly ClientOptions _options;
     private readonly ILogger _logger;
+    // The token sources that GetCallContext makes within one ExecuteWithErrorHandlingAsync, disposed
+    // when that call ends.
+    private static readonly AsyncLocal<List<CancellationTokenSource>?> _callTokenSources = new();
 
 
     public BaseClient(IOptions<ClientOptions> options, ILogger logger )
@@ -67,6 +70,7 @@ public abstract class BaseClient:IDisposable
         // the timeout applies only through this token.
         var linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(tokenSource.Token, cancellationToken);
         var options = new CallOptions(headers, default, linkedTokenSource.Token);
+        _callTokenSources.Value?.AddRange([tokenSource, linkedTokenSource]);
 
         return new CallContext(options);
     }
@@ -77,6 +81,7 @@ public abstract class BaseClient:IDisposable
     /// </summary>
     protected async Task<T> ExecuteWithErrorHandlingAsync<T>(Func<Task<T>> call)
     {
+        _callTokenSources.Value = [];
         try
         {
             return await call();
@@ -95,6 +100,10 @@ public abstract class BaseClient:IDisposable
             
             throw;
         }
+        finally
+        {
+            _callTokenSources.Value.ForEach(source => source.Dispose());
+        }
     }
     
     /// <summary>
@@ -102,6 +111,7 @@ public abstract class BaseClient:IDisposable
     /// </summary>
     protected async Task ExecuteWithErrorHandlingAsync(Func<Task > call)
     {
+        _callTokenSources.Value = [];
         try
         {
              await call();
@@ -117,6 +127,10 @@ public abstract class BaseClient:IDisposable
             _logger.Error(ex, "Error executing call");
             
             throw;
+        }
+        finally
+        {
+            _callTokenSources.Value.ForEach(source => source.Dispose());
         }
     }
 

@@ -109,6 +109,20 @@ public class BaseClientTests(FaultingHost host) : IClassFixture<FaultingHost>
     }
 
     [Fact]
+    public async Task GetCallContext_ReleasesItsTimerWhenTheCallEnds()
+    {
+        using var client = new AccountClient(StandIn.ClientOptionsFor(host.App, "ab", "cd", 30), Logger.None);
+        using var caller = new CancellationTokenSource();
+        await client.ConvertAccountNumbers(Guid.NewGuid(), ["OK"], new Correlation(null), caller.Token);
+        var timers = Timer.ActiveCount;
+
+        for (var call = 0; call < 50; call++)
+            await client.ConvertAccountNumbers(Guid.NewGuid(), ["OK"], new Correlation(null), caller.Token);
+
+        Assert.True(Timer.ActiveCount - timers < 25, $"{Timer.ActiveCount - timers} timers left");
+    }
+
+    [Fact]
     public async Task ATimeOutOfZero_EndsInFailedDependency()
     {
         using var client = new AccountClient(StandIn.ClientOptionsFor(host.App, "ab", "cd", 0), Logger.None);

@@ -26,8 +26,8 @@ public class AccountClient : BaseClient, IAccountClient
         var accountService = ProtoBuf.Grpc.Client.GrpcClientFactory
             .CreateGrpcService<IAccountService>(_grpcChannel);
 
-        // The deadline and cancellation token reach the server through the call context built
-        // here.
+        // The timeout and cancellation token act through the call context built here; no gRPC
+        // deadline is sent.
         return ExecuteWithErrorHandlingAsync(async () => await accountService.ConvertNumbersToIdsAsync(command,
             GetCallContext(correlationIdProvider, _timeout, cancellationToken)));
     }

@@ -14,7 +14,7 @@ namespace Weltetor.Wildcat.Core.Communication.Client.Images
 
         public ImageClient(IOptions<ClientOptions> options, ILogger logger) : base(options, logger)
         {
-            // TimeOut is read as whole seconds and fixed once here, so changing the option needs a
+            // TimeOut is read as seconds and fixed once here, so changing the option needs a
             // new client; a value of 3 gives a three second deadline on every call.
             _timeout = TimeSpan.FromSeconds(options.Value.TimeOut);
         }
